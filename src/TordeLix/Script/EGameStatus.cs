@@ -1,0 +1,7 @@
+public enum EGameStatus
+{
+    Title,
+    Playing,
+    Die,
+    End
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class ResourcesLoader
+{
+    public static void Destroy(GameObject obj)
+    {
+        Object.Destroy(obj);
+    }
+}
