@@ -16,4 +16,27 @@ public class JobTests : SceneTest
         Assert.Equal(-299, Panda.localPosition.y);
         Assert.Equal(0, Game.mPlayer.mVSpeed);
     }
+
+    [Fact]
+    public void BackgroundPiecesShowTheirPictureOrTakeTheLayersWidth()
+    {
+        string dir = Path.Combine("Season", "BG", "S1", "L2");
+        Directory.CreateDirectory(dir);
+        File.WriteAllBytes(Path.Combine(dir, "1.png"), Convert.FromBase64String("iVBORw0KGgoAAAANSUhEUgAAA+gAAAABCAAAAABoa9vvAAAAEUlEQVR42mNgGAWjYBQMewAAA+kAAQgrTBsAAAAASUVORK5CYII="));
+        try
+        {
+            Do("wait 0.1");
+        }
+        finally
+        {
+            Directory.Delete("Season", true);
+        }
+        Assert.Equal(1002, Piece(2, "BG_1").width);
+        Assert.Equal(GameMainManager.GetLayerDistance(2), Piece(2, "BG_2").width);
+    }
+
+    static UITexture Piece(int layer, string name)
+    {
+        return Engine.mObjects.Find(g => g.name == name && g.transform.parent.name == "Layer_" + layer).GetComponent<UITexture>();
+    }
 }

@@ -49,19 +49,25 @@ public class MoveBG : MonoBehaviour {
 
     bool IsOutScene()
     {
-        return false;
+        return transform.position.x + mSelf.width * transform.lossyScale.x < -Screen.width / 2;
     }
     // Use this for initialization
     void Start()
     {
-        
-
-
+        isLoadingNextPic = true;
+        StartCoroutine(LoadNextPic());
     }
 
     // Update is called once per frame
     void Update()
     {
+        if (!isLoadingNextPic && IsOutScene())
+        {
+            transform.localPosition = mOther.transform.localPosition + new Vector3(mOther.width, 0, 0);
+            mIdx = (mIdx + 1) % 16 + 1;
+            isLoadingNextPic = true;
+            StartCoroutine(LoadNextPic());
+        }
     }
 
     IEnumerator LoadNextPic()
