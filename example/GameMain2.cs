@@ -68,6 +68,7 @@ public static class GameMain2
         // The title's scenery: clouds, the solar-term circle, birds and particles.
         manager.Panel_Cloud = Make("Panel_Cloud", root, 0, 400);
         Make("Session_Circle", root, 0, -700).AddComponent<UISessionCircle>();
+        // The labels turn by themselves, so they sit beside the turning circle, not on it.
         GameObject session = manager.Prefab_Session = Make("Prefab_Session", Make("Session_Txt", root, 0, -700).transform, 0, 0);
         session.AddComponent<UISessionRotater>().Spr_Txt = Widget<UISprite>("Spr_Txt", session.transform, 0, -160);
         session.SetActive(false);
