@@ -138,12 +138,7 @@ namespace UnityEngine
         // The collider hit is the last one made, the one drawn on top.
         public static bool Raycast(Ray ray, out RaycastHit hitInfo)
         {
-            hitInfo = new RaycastHit();
-            foreach (GameObject g in Engine.mObjects)
-            {
-                BoxCollider box = g.GetComponent<BoxCollider>();
-                if (box != null && box.enabled && g.activeInHierarchy && box.WorldRect().Contains(ray.origin)) hitInfo.collider = box;
-            }
+            hitInfo = new RaycastHit { collider = Engine.Boxes().FindLast(box => box.WorldRect().Contains(ray.origin)) };
             return hitInfo.collider != null;
         }
     }
