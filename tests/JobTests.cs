@@ -243,7 +243,7 @@ public class JobTests : SceneTest
     public void UniDragonClassLogsTheSkeletonFile()
     {
         string file = Path.GetTempFileName();
-        File.WriteAllText(file, "{\"name\":\"Panda\",\"version\":2.3,\"frameRate\":24,\"armature\":[{\"skin\":[{\"slot\":[{\"display\":[{\"transform\":{\"pX\":12.5}}]}]}]}]}");
+        File.WriteAllText(file, "{\"name\":\"Panda\",\"version\":2.3,\"frameRate\":24,\"armature\":[{\"skin\":[{\"name\":\"\",\"slot\":[{\"display\":[{\"transform\":{\"pX\":12.5}}]}]}]}]}");
         StringWriter output = new StringWriter();
         TextWriter console = Console.Out;
         Console.SetOut(output);

@@ -49,7 +49,7 @@ public class DragonSlot
 public class DragonSkin
 {
 	public List<DragonSlot> slot;
-	public int name;
+	public string name;
 }
 
 public class DragonBone
