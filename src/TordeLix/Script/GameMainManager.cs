@@ -176,8 +176,7 @@ public class GameMainManager : MonoBehaviour {
     public static int GetLayerDistance(int layer)
     {
 
-        double rd = 2880.0f / Default[0] * Default[layer - 1];
-        return (int)rd;
+        return (int)(2880.0f / Default[0] * Default[layer - 1]);
     }
 
     public static int GetValue(int layer)

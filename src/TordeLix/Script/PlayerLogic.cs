@@ -227,9 +227,8 @@ public class PlayerLogic : MoveObject2D
         if (box != null)
         {
             Vector3 d = GameObject.Find("Panel_Game").transform.InverseTransformPoint(other.transform.position);
-            Vector3 p = pos;
             Rect r1 = new Rect(d.x - box.size.x / 2 + box.center.x, d.y - box.size.y / 2 + box.center.y, box.size.x, box.size.y);
-            Rect r2 = new Rect(p.x - selfbox.size.x / 2 + selfbox.center.x, p.y - selfbox.size.y / 2 + selfbox.center.y, selfbox.size.x, selfbox.size.y);
+            Rect r2 = new Rect(pos.x - selfbox.size.x / 2 + selfbox.center.x, pos.y - selfbox.size.y / 2 + selfbox.center.y, selfbox.size.x, selfbox.size.y);
             return rectangle_intersect(r1, r2);
         }
 
