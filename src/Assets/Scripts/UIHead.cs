@@ -46,7 +46,7 @@ public class UIHead : MonoBehaviour
 	
 	void OnClick(){
 		
-		OOAudioPlayer.Instance.PlaySound("Sound/" + strs[UnityEngine.Random.Range(0,5)]);
+		OOAudioPlayer.Instance.PlaySound("Sound/" + strs[UnityEngine.Random.Range(0,strs.Length)]);
 		StartCoroutine(StartEatBlock());
 	}
 	

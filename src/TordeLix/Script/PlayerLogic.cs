@@ -188,7 +188,7 @@ public class PlayerLogic : MoveObject2D
         }
     }
 
-    void Jump(float vspeed = 1000)
+    void Jump(float vspeed = JUMP_1)
     {
         mCanEnableJump = false;
         mCanEnableDuang = false;
