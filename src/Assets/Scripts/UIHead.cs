@@ -5,7 +5,7 @@ public class UIHead : MonoBehaviour
 {
 	public AnimationCurve mHeadCurv;
 	
-	private string[] strs = new string[]{
+	private string[] mSounds = new string[]{
 		"Hurt_Enemy_1",
 		"Hurt_Enemy_2",
 		"Hurt_Enemy_3",
@@ -46,7 +46,7 @@ public class UIHead : MonoBehaviour
 	
 	void OnClick(){
 		
-		OOAudioPlayer.Instance.PlaySound("Sound/" + strs[UnityEngine.Random.Range(0,strs.Length)]);
+		OOAudioPlayer.Instance.PlaySound("Sound/" + mSounds[UnityEngine.Random.Range(0,mSounds.Length)]);
 		StartCoroutine(StartEatBlock());
 	}
 	
