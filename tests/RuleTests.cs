@@ -1,4 +1,4 @@
-// The rules that the jobs rest on, related cases together.
+// The rules that play rests on, related cases together.
 using UnityEngine;
 using Xunit;
 

@@ -1,10 +1,10 @@
-// One test a job of shared/JOBS.md, played as a player would and read as a player would see it.
+// What a player does in the game, played as a player would and read as a player would see it.
 using System;
 using System.IO;
 using UnityEngine;
 using Xunit;
 
-public class JobTests : SceneTest
+public class PlayTests : SceneTest
 {
     [Fact]
     public void TitleOpensTheMaskPlaysItsMusicAndSetsTheSolarTermsRound()
